@@ -29,6 +29,6 @@ public class Push : MonoBehaviour {
     IEnumerator setWall(float time){
         yield return new WaitForSeconds(time);
         GameObject.Find("startBox").GetComponent<BoxCollider>().enabled = true;
-        Destroy(gameObject);
+        Destroy(this);
     }
 }

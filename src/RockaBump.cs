@@ -50,6 +50,7 @@ public class RockaBump : MonoBehaviour {
             col.collider.GetComponent<Rigidbody>().velocity = -1 * col.collider.GetComponent<Rigidbody>().velocity;
             col.collider.GetComponent<Rigidbody>().AddExplosionForce(40, col.contacts[0].point, 1);
             bump.Play();
+            Points.addBumpPoints();
         }
     }
 
