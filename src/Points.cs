@@ -41,13 +41,13 @@ public class Points : MonoBehaviour {
 
         PlayerPrefs.SetInt("lastscore", points);
 
-        // The top five are kept in ascending order in score0..score4, with 0 marking an empty
-        // slot. The score goes above the first higher entry, and the rest shift down, dropping
+        // The top five are kept in descending order in score0..score4, with 0 marking an empty
+        // slot. The score goes above the first lower entry, and the rest shift down, dropping
         // score4.
         for (int i = 0; i < 5; i++)
         {
             int score = PlayerPrefs.GetInt("score" + i);
-            if (points < score && score != 0)
+            if (points > score && score != 0)
             {
                 PlayerPrefs.SetInt("score" + i, points);
                 for (int j = i + 1; j < 5; j++)

@@ -45,8 +45,7 @@ public class soundControll : MonoBehaviour {
         if (col.collider.tag == "Ground")
             inAir = false;
 
-        // Play restarts the wall sound on every frame of contact, not just the first hit.
-        if (col.collider.tag == "Wall")
+        if (col.collider.tag == "Wall" && !ac_wall.isPlaying)
             ac_wall.Play();
     }
 

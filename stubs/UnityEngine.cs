@@ -159,7 +159,12 @@ public class Collision {
 
 public class AudioSource : Component {
     public float pitch = 1;
-    public void Play () => Console.WriteLine(name + " plays");
+    // With no clip to end it, a sound once played stays playing.
+    public bool isPlaying;
+    public void Play () {
+        isPlaying = true;
+        Console.WriteLine(name + " plays");
+    }
 }
 
 public static class Time {

@@ -143,11 +143,11 @@ public class GameTests {
     [Fact]
     public void FinishKeepsTheTopFiveInOrder () {
         for (int i = 0; i < 5; i++) {
-            PlayerPrefs.SetInt("score" + i, 50 * i + 50);
+            PlayerPrefs.SetInt("score" + i, 250 - 50 * i);
         }
         Track("scena");
         Do("wait 3.2", "hit bumper", "wait 2", "hit finish");
-        Assert.Equal(new[] { 50, 100, 120, 150, 200 }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => PlayerPrefs.GetInt("score" + i)));
+        Assert.Equal(new[] { 250, 200, 150, 120, 100 }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => PlayerPrefs.GetInt("score" + i)));
     }
 
     [Fact]
@@ -184,7 +184,7 @@ public class GameTests {
         Track("scena");
         Assert.EndsWith("roll pitch 10.00", Do("wait 3.2"));
         Do("hit wall", "wait 0.1");
-        Assert.Equal(7, Plays("wallSound"));
+        Assert.Equal(1, Plays("wallSound"));
     }
 
     [Fact]
