@@ -14,7 +14,6 @@ public class GuideBall : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        Vector3 v = GetComponent<Rigidbody>().velocity;
         InputTracking.Recenter();
 
         if (FollowBall.okToGo)

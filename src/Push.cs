@@ -19,7 +19,7 @@ public class Push : MonoBehaviour {
         yield return new WaitForSeconds(time);
         FollowBall.okToGo = true;
         Points.startTime();
-        GetComponent<Rigidbody>().AddForce(new Vector3(-10, 0, 0)*1 , ForceMode.Impulse);
+        GetComponent<Rigidbody>().AddForce(new Vector3(-10, 0, 0), ForceMode.Impulse);
         Debug.Log("ended");
         // 0.2 s after the kick the start box closes behind the ball, and this launcher removes
         // itself.

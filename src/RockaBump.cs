@@ -45,7 +45,6 @@ public class RockaBump : MonoBehaviour {
     {
         if (col.gameObject.tag == "Player")
         {
-            Rigidbody rb = col.gameObject.GetComponent<Rigidbody>();
             // Reverse the ball's velocity, then push it away from the contact point.
             col.collider.GetComponent<Rigidbody>().velocity = -1 * col.collider.GetComponent<Rigidbody>().velocity;
             col.collider.GetComponent<Rigidbody>().AddExplosionForce(40, col.contacts[0].point, 1);
