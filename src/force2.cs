@@ -18,15 +18,15 @@ public class force2 : MonoBehaviour {
             
 		    // Push along the flat heading. A purely vertical velocity gives a zero heading and no
 		    // push.
-		    Vector3 forwardSpeed = this.GetComponent<Rigidbody> ().velocity.normalized;
-		    forwardSpeed.y = 0;
-		    forwardSpeed = forwardSpeed.normalized;
+		    Vector3 heading = rb.velocity.normalized;
+		    heading.y = 0;
+		    heading = heading.normalized;
 
             
             
 		    // Pushes only while squared speed is at most 32, that is a speed up to about 5.66.
-		    if (this.GetComponent<Rigidbody> ().velocity.sqrMagnitude <= constantSpeed ){
-			    this.GetComponent<Rigidbody> ().AddForce (forwardSpeed*constantSpeed);
+		    if (rb.velocity.sqrMagnitude <= constantSpeed ){
+			    rb.AddForce (heading*constantSpeed);
                 
 		    }
         }
